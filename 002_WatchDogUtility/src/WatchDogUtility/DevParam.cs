@@ -1,0 +1,12 @@
+namespace WatchDogUtility
+{
+    /// <summary>
+    /// Holds one monitored reading set: fan speed, load and temperature.
+    /// </summary>
+    class DevParam
+    {
+        public int Rpm { get; set; }
+        public int Load { get; set; }
+        public int Temp { get; set; }
+    }
+}
