@@ -325,7 +325,7 @@ namespace WatchDogLight
             }
         }
 
-        private void tray_clicked(object sender, MouseEventArgs e)
+        internal void tray_clicked(object sender, MouseEventArgs e)
         {
             trayIcon.Visible = false;
             ShowInTaskbar = true;

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -40,5 +41,21 @@ namespace WatchDogUtility
         /// Load.
         /// </summary>
         public void Save(string name, object value) { _key.SetValue(name, value.ToString()); }
+    }
+}
+
+namespace WatchDogLight
+{
+    static class Program
+    {
+        /// <summary>
+        /// A second launch brings the running window back, out of the tray when it is hidden there.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            LightForm form = new LightForm();
+            SingleInstanceApplication.Run(form, (sender, e) => form.tray_clicked(sender, null));
+        }
     }
 }

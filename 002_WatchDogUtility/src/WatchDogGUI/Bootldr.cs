@@ -8,7 +8,7 @@ namespace WatchDogGUI
     /// <summary>
     /// Selects, validates and writes firmware to the board in bootloader mode.
     /// </summary>
-    class Bootldr
+    public class Bootldr
     {
         private UsbDevice _boot;
         private byte[] _firmware;

@@ -3,7 +3,7 @@ using WatchDogGUI;
 using OpenHardwareMonitor.Hardware;
 
 namespace WatchDogUtility{
-    static class DevHndl{
+    public static class DevHndl{
         // 获取设备温度
         public static int GetDevTemp(IHardware device)
         {

@@ -3,7 +3,7 @@ namespace WatchDogUtility
     /// <summary>
     /// Holds one monitored reading set: fan speed, load and temperature.
     /// </summary>
-    class DevParam
+    public class DevParam
     {
         public int Rpm { get; set; }
         public int Load { get; set; }

@@ -3,7 +3,7 @@ using System.Net.NetworkInformation;
 
 namespace WatchDogUtility
 {
-    class Pinger
+    public class Pinger
     {
         private Ping _pinger;
         private string _addr;
@@ -34,7 +34,7 @@ namespace WatchDogUtility
             {
                 // Only one SendAsync may be in flight per Ping; a second call before completion
                 // throws and is reported as "ERR!".
-                this._pinger.SendAsync(this._addr, this._timeout);
+                this._pinger.SendAsync(this._addr, this._timeout, null);
             }
             catch (ArgumentNullException){
                 // Null address shows "-" instead of an error.
