@@ -3,8 +3,9 @@
 // packet that it receives and each answer.
 // Normal mode, VID 0x11D7, PID 0x41FF: each 2-byte command gets a 2-byte answer (its echo), and
 // TOBOOT "BT" makes it come back in boot mode. Boot mode, PID 0xB001: ERASE is answered with
-// FF 'E' 'C', each 32-byte packet with FF 'O' 'K', and COMPLETE makes it keep the firmware that
-// it received in the file firmware.bin beside its port files and come back in normal mode.
+// FF 'E' 'C', each packet of up to 32 bytes with FF 'O' 'K', and COMPLETE makes it keep the
+// firmware that it received in the file firmware.bin beside its port files and come back in
+// normal mode.
 // Plugged in in normal mode, it creates the device's registry key with
 // EnhancedPowerManagementEnabled = 1, as Windows does when the device first appears.
 using System;
@@ -94,7 +95,7 @@ public class Board
             Console.WriteLine("board: kept " + _firmware.Length + " bytes of firmware in " + FirmwareFile);
             ComeBack(false);
         }
-        else if (_boot && packet.Length == 32 && _firmware != null)
+        else if (_boot && packet.Length <= 32 && _firmware != null)
         {
             _firmware.Write(packet, 0, packet.Length);
             Answer(stream, new byte[] { 0xFF, (byte)'O', (byte)'K' });

@@ -59,7 +59,7 @@ namespace WatchDog.Tests
                 {
                     form.Show();
                     Until(() => Get<PictureBox>(form, "connectPic").Visible);
-                    Until(() => BoardLog.ToString().Contains("got  82 30\n") && BoardLog.ToString().Contains("got  80 255\n"));
+                    Until(() => BoardLog.ToString().Contains("got  82 50\n") && BoardLog.ToString().Contains("got  80 255\n"));
                     Until(() => BoardLog.ToString().Split(new[] { "got  83 84" }, StringSplitOptions.None).Length > 3);
 
                     Get<CheckBox>(form, "powerCheck").Checked = true;
@@ -71,7 +71,7 @@ namespace WatchDog.Tests
 
                     BoardLog.GetStringBuilder().Clear();
                     board.Plug();
-                    Until(() => Get<PictureBox>(form, "connectPic").Visible && BoardLog.ToString().Contains("got  80 30\n"));
+                    Until(() => Get<PictureBox>(form, "connectPic").Visible && BoardLog.ToString().Contains("got  80 50\n"));
                 }
             });
             board.Unplug();

@@ -41,9 +41,11 @@ namespace WatchDog.Tests
             Directory.Delete(Folder, true);
         }
 
-        /// <summary>Clears the stored settings, the device's key and the board's log.</summary>
+        /// <summary>Clears the stored settings, the device's key, the board's log, and the USB bus of any board that a failed test left plugged in.</summary>
         public static void Reset()
         {
+            if (Directory.Exists(Path.Combine(Folder, "usb")))
+                Array.ForEach(Directory.GetFiles(Path.Combine(Folder, "usb")), File.Delete);
             Registry.CurrentUser.DeleteSubKeyTree(SettingsKey, false);
             Registry.LocalMachine.DeleteSubKeyTree("SYSTEM\\CurrentControlSet\\Enum\\USB\\VID_11d7&PID_41ff", false);
             BoardLog.GetStringBuilder().Clear();

@@ -69,7 +69,8 @@ namespace WatchDog.Tests
         [Fact]
         public void FirmwareIsCheckedThenWrittenToTheBoardInBootMode()
         {
-            byte[] payload = Enumerable.Range(0, 2048).Select(i => (byte)(i * 7)).ToArray();
+            // 2042 bytes are not a whole number of 32-byte packets, so the last packet is shorter.
+            byte[] payload = Enumerable.Range(0, 2042).Select(i => (byte)(i * 7)).ToArray();
             int checksum = payload.Sum(b => b) * 31;
             Func<string, byte[], string> write = (name, bytes) =>
             {
@@ -83,11 +84,12 @@ namespace WatchDog.Tests
                 return path;
             };
             string file = write("firmware.bin", payload);
-            // MakePreparing leaves the file it read open, so the changed copy gets a file of its own.
             string changed = write("changed.bin", payload.Select((b, i) => i == 100 ? (byte)(b + 1) : b).ToArray());
             Bootldr boot = new Bootldr();
             Assert.Equal(1, Prepare(boot, null)); // NOT_SELECT
-            Assert.Equal(0, Prepare(boot, file)); // CORRECT
+            // The file is only read, so another reader that shares it for reading only does not stop it.
+            using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.Equal(0, Prepare(boot, file)); // CORRECT
             Assert.False(boot.ReadyToBoot());
 
             Board board = new Board(true);
@@ -115,6 +117,7 @@ namespace WatchDog.Tests
             Assert.Equal(-100, DevHndl.GetDevParam(cpu).Temp); // UNDEF
             Assert.Equal(0, DevHndl.GetDevTemp(cpu));
 
+            File.WriteAllText(Path.Combine(hwmon, "temp1_input"), ""); // a sensor with no reading, listed first
             File.WriteAllText(Path.Combine(hwmon, "hwmon0", "temp1_input"), "45000\n");
             File.WriteAllText(Path.Combine(hwmon, "hwmon0", "temp2_input"), "52000\n");
             computer.Open();

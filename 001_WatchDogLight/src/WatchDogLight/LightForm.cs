@@ -247,8 +247,8 @@ namespace WatchDogLight
         /// </summary>
         private Boolean MakeDeviceSettings()
         {
-            // For example, 5.0 min gives 30 and 10.0 min gives 60. When unchecked, 255 is sent.
-            byte data = (byte)(resetCheck.Checked ? resetTime * 6.0 : 255.0);
+            // For example, 5.0 min gives 50 and 10.0 min gives 100. When unchecked, 255 is sent.
+            byte data = (byte)(resetCheck.Checked ? resetTime * 10.0 : 255.0);
             uWriter.Write(new byte[] { 82, data }, 100, out length);
             uReader.Read(new byte[2], 100, out length);
             if (length == 0)
@@ -261,7 +261,7 @@ namespace WatchDogLight
                 }
             }
 
-            data = (byte)(powerCheck.Checked ? powerTime * 6.0 : 255.0);
+            data = (byte)(powerCheck.Checked ? powerTime * 10.0 : 255.0);
             uWriter.Write(new byte[] { 80, data}, 100, out length);
             uReader.Read(new byte[2], 100, out length);
             if (length == 0)
@@ -311,7 +311,7 @@ namespace WatchDogLight
             else
             {
                 uWriter.Write(STATUS, 200, out length);
-                errorCounts++;
+                System.Threading.Interlocked.Increment(ref errorCounts);
             }
         }
 

@@ -32,9 +32,9 @@ namespace WatchDogGUI
             BinaryReader reader;
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                FileStream file = File.Open(fileDialog.FileName, FileMode.Open);
-                length = (int)file.Length;
-                reader = new BinaryReader(file);
+                byte[] content = File.ReadAllBytes(fileDialog.FileName);
+                length = content.Length;
+                reader = new BinaryReader(new MemoryStream(content));
             }
             else
             {
@@ -110,9 +110,8 @@ namespace WatchDogGUI
             //Непосредственно обновление прошивки
             while (count < this._firmware.Length)
             {
-                // Sends 32-byte packets; the payload length is assumed to be a multiple of 32, or
-                // the last write reaches past the array.
-                epWriter.Write(this._firmware, count, pSize, 200, out write_bytes);
+                // Sends 32-byte packets; the last one holds what is left of the payload.
+                epWriter.Write(this._firmware, count, System.Math.Min(pSize, this._firmware.Length - count), 200, out write_bytes);
                 epReader.Read(eeprom, 0, 3, 1000, out write_bytes);
                 // An empty read ends the update; a reply other than "OK" resends the same packet.
                 if (write_bytes == 0)

@@ -49,10 +49,10 @@ namespace WatchDogUtility{
             param.Rpm = param.Temp = param.Load = Constants.UNDEF;
             try {
                 foreach (ISensor sen in device.Sensors) {
+                    // A sensor with no reading is skipped, so the ones after it are still read.
+                    if (sen.Value == null) continue;
                     if (sen.SensorType == SensorType.Load &&
                             sen.Name == loadname) {
-                        // Value.Value throws on a sensor with no reading; the catch below then
-                        // ends the scan and returns the fields read so far.
                         param.Load = (int)(sen.Value.Value);
                     } else if (sen.SensorType == SensorType.Fan) {
                         // With several fans, the last one listed wins.

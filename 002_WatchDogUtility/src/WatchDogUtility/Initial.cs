@@ -66,6 +66,7 @@ namespace WatchDogUtility
             // Rev_0200 part must match the device's revision for the filter to bind.
             Process setFilter = Process.Start("install-filter.exe", "install --device=USB\\Vid_" + this._vid + ".Pid_" + this._pid + ".Rev_0200");
             setFilter.WaitForExit();
+            setFilter.Close();
         }
 
         //Метод проверяет возможность подключения к устройству
