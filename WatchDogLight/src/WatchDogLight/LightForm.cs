@@ -17,7 +17,7 @@ namespace WatchDogLight
         bool status = false;
         UsbDeviceFinder finder;
         UsbDevice device;
-        IUsbDevice ghost;
+        IUsbDevice devInterface;
         Timer deviceCheckTimer;
         Timer sendStatusTimer;
         UsbEndpointWriter uWriter;
@@ -205,9 +205,9 @@ namespace WatchDogLight
                 device = UsbDevice.OpenUsbDevice(finder);
                 if (device != null)
                 {
-                    ghost = (device as IUsbDevice);
-                    ghost.SetConfiguration(1);
-                    ghost.ClaimInterface(0);
+                    devInterface = (device as IUsbDevice);
+                    devInterface.SetConfiguration(1);
+                    devInterface.ClaimInterface(0);
                     connectPic.Visible = true;
                     disconnectPic.Visible = false;
                     status = true;
@@ -296,7 +296,7 @@ namespace WatchDogLight
                 connectPic.Visible = false;
                 status = false;
                 trayIcon.Text = "WatchDog: " + (status ? Lang.connected : Lang.disconnected);
-                ghost.ReleaseInterface(0);
+                devInterface.ReleaseInterface(0);
                 uWriter.Abort();
                 uReader.Abort();
                 device.Close();

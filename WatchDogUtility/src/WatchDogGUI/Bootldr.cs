@@ -94,16 +94,16 @@ namespace WatchDogGUI
             IUsbDevice devInterface = this._boot as IUsbDevice;
             devInterface.SetConfiguration(1);
             devInterface.ClaimInterface(0);
-            int write_bytes;
-            byte[] eeprom = new byte[3];
+            int transfer_bytes;
+            byte[] answer = new byte[3];
             UsbEndpointWriter epWriter = this._boot.OpenEndpointWriter(WriteEndpointID.Ep01);
             UsbEndpointReader epReader = this._boot.OpenEndpointReader(ReadEndpointID.Ep01);
             //Выполняется стирание
-            epWriter.Write(Constants.ERASE, 0, Constants.ERASE.Length, 200, out write_bytes);
+            epWriter.Write(Constants.ERASE, 0, Constants.ERASE.Length, 200, out transfer_bytes);
             // The bootloader answers with three bytes; bytes 1 and 2 must be "EC" for a successful
             // erase.
-            epReader.Read(eeprom, 0, 3, 1000, out write_bytes);
-            if (eeprom[1] != (byte)'E' || eeprom[2] != (byte)'C')
+            epReader.Read(answer, 0, 3, 1000, out transfer_bytes);
+            if (answer[1] != (byte)'E' || answer[2] != (byte)'C')
                 return Constants.ERASE_FAILED;
             int count = 0;
             int pSize = 32;
@@ -111,16 +111,16 @@ namespace WatchDogGUI
             while (count < this._firmware.Length)
             {
                 // Sends 32-byte packets; the last one holds what is left of the payload.
-                epWriter.Write(this._firmware, count, System.Math.Min(pSize, this._firmware.Length - count), 200, out write_bytes);
-                epReader.Read(eeprom, 0, 3, 1000, out write_bytes);
+                epWriter.Write(this._firmware, count, System.Math.Min(pSize, this._firmware.Length - count), 200, out transfer_bytes);
+                epReader.Read(answer, 0, 3, 1000, out transfer_bytes);
                 // An empty read ends the update; a reply other than "OK" resends the same packet.
-                if (write_bytes == 0)
+                if (transfer_bytes == 0)
                     return Constants.UPDATE_FAILED;
-                if (eeprom[1] == (byte)'O' && eeprom[2] == (byte)'K')
+                if (answer[1] == (byte)'O' && answer[2] == (byte)'K')
                     count += pSize;
             }
             //Завершение обновление
-            epWriter.Write(Constants.COMPLETE, 0, Constants.COMPLETE.Length, 200, out write_bytes);
+            epWriter.Write(Constants.COMPLETE, 0, Constants.COMPLETE.Length, 200, out transfer_bytes);
             return Constants.CORRECT;
         }
     }

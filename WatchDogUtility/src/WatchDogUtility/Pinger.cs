@@ -25,7 +25,7 @@ namespace WatchDogUtility
             this._addr = addr;
             this._timeout = timeout;
             this._pinger = new Ping();
-            this._pinger.PingCompleted += new PingCompletedEventHandler(EventHandler);
+            this._pinger.PingCompleted += new PingCompletedEventHandler(PingCompletedHandler);
         }
 
         public void StartPing()
@@ -62,7 +62,7 @@ namespace WatchDogUtility
         /// Runs on reply completion and overwrites both answers, so readers see the latest ping
         /// only.
         /// </summary>
-        private void EventHandler(object sender, PingCompletedEventArgs e)
+        private void PingCompletedHandler(object sender, PingCompletedEventArgs e)
         {
             // Reset first so any non-success path leaves the numeric answer at 5000.
             this._numeric = 5000;
