@@ -173,7 +173,7 @@ namespace WatchDogLight
         {
             // Slider steps 0..18 map to 1.0..10.0 min in half-minute steps. For example, step 8
             // gives 5.0.
-            resetTime = ((double)ResetTrack.Value) / 2.0 + 1.0;
+            resetTime = ResetTrack.Value / 2.0 + 1.0;
             manager.Save("ResetTime", resetTime);
             timeReset_txt.Text = resetTime.ToString("F1");
             // Moving the slider unchecks the box. That raises CheckedChanged, which saves the
@@ -187,7 +187,7 @@ namespace WatchDogLight
 
         private void PowerOffTrack_Scroll(object sender, EventArgs e)
         {
-            powerTime = ((double)PowerOffTrack.Value) / 2.0 + 1.0;
+            powerTime = PowerOffTrack.Value / 2.0 + 1.0;
             manager.Save("PowerTime", powerTime);
             timePwr_txt.Text = powerTime.ToString("F1");
             if (needPower)
@@ -205,7 +205,7 @@ namespace WatchDogLight
                 device = UsbDevice.OpenUsbDevice(finder);
                 if (device != null)
                 {
-                    devInterface = (device as IUsbDevice);
+                    devInterface = device as IUsbDevice;
                     devInterface.SetConfiguration(1);
                     devInterface.ClaimInterface(0);
                     connectPic.Visible = true;

@@ -103,7 +103,7 @@ namespace WatchDogGUI
             // The bootloader answers with three bytes; bytes 1 and 2 must be "EC" for a successful
             // erase.
             epReader.Read(answer, 0, 3, 1000, out transfer_bytes);
-            if (answer[1] != (byte)'E' || answer[2] != (byte)'C')
+            if (answer[1] != 'E' || answer[2] != 'C')
                 return Constants.ERASE_FAILED;
             int count = 0;
             int pSize = 32;
@@ -116,7 +116,7 @@ namespace WatchDogGUI
                 // An empty read ends the update; a reply other than "OK" resends the same packet.
                 if (transfer_bytes == 0)
                     return Constants.UPDATE_FAILED;
-                if (answer[1] == (byte)'O' && answer[2] == (byte)'K')
+                if (answer[1] == 'O' && answer[2] == 'K')
                     count += pSize;
             }
             //Завершение обновление

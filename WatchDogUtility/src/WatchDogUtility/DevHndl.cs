@@ -9,11 +9,10 @@ namespace WatchDogUtility{
         {
             // Starting at zero means temperatures at or below zero, or a device with no
             // temperature sensor, report 0; a null reading never beats the current maximum.
-            float? maxtemp=0, temp;
+            float? maxtemp=0;
             foreach(ISensor sen in device.Sensors){
                 if (sen.SensorType == SensorType.Temperature) {
-                    temp = sen.Value;
-                    if(temp>maxtemp){
+                    if(sen.Value>maxtemp){
                         maxtemp = sen.Value;
                     }
                 }

@@ -28,10 +28,9 @@ namespace WatchDogUtility
         //Метод проверяет первая ли инициализация
         public bool IsInitComplete()
         {
-            this._deviceKey = Registry.LocalMachine;
             // The serial segment is fixed in the path, so only a device enumerated with that
             // serial is found; a missing key counts as not initialized.
-            this._deviceKey = this._deviceKey.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum\\USB\\VID_" + this._vid + "&PID_" + this._pid + "\\00000000001A\\Device Parameters", true);
+            this._deviceKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum\\USB\\VID_" + this._vid + "&PID_" + this._pid + "\\00000000001A\\Device Parameters", true);
             if(this._deviceKey == null){
                 return false;
             }
