@@ -20,13 +20,14 @@ namespace WatchDog.Tests
         public const string SettingsKey = "Software\\WatchDogLight";
         public const string DeviceKey = "SYSTEM\\CurrentControlSet\\Enum\\USB\\VID_11d7&PID_41ff\\00000000001A\\Device Parameters";
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "watchdog-tests-" + Process.GetCurrentProcess().Id);
+        static readonly string UsbFolder = Path.Combine(Folder, "usb");
         public static readonly StringWriter BoardLog = new StringWriter();
         readonly Dictionary<string, object> _settings;
 
         public Machine()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Folder, "registry"));
-            Environment.SetEnvironmentVariable("WATCHDOG_USB", Path.Combine(Folder, "usb"));
+            Environment.SetEnvironmentVariable("WATCHDOG_USB", UsbFolder);
             Console.SetOut(TextWriter.Synchronized(BoardLog));
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(SettingsKey))
                 _settings = key?.GetValueNames().ToDictionary(name => name, name => key.GetValue(name));
@@ -44,8 +45,8 @@ namespace WatchDog.Tests
         /// <summary>Clears the stored settings, the device's key, the board's log, and the USB bus of any board that a failed test left plugged in.</summary>
         public static void Reset()
         {
-            if (Directory.Exists(Path.Combine(Folder, "usb")))
-                Array.ForEach(Directory.GetFiles(Path.Combine(Folder, "usb")), File.Delete);
+            if (Directory.Exists(UsbFolder))
+                Array.ForEach(Directory.GetFiles(UsbFolder), File.Delete);
             Registry.CurrentUser.DeleteSubKeyTree(SettingsKey, false);
             Registry.LocalMachine.DeleteSubKeyTree("SYSTEM\\CurrentControlSet\\Enum\\USB\\VID_11d7&PID_41ff", false);
             BoardLog.GetStringBuilder().Clear();
